@@ -13,7 +13,7 @@ namespace BriveTo
     {
         private bool ParseListMsg = true;
 
-        private string host = "rotate.aprs.net";
+        private string host = Properties.Settings.Default.APRSHost;
         private IPAddress ipAddr = null;
         private int port = 14580;
 
@@ -238,8 +238,9 @@ namespace BriveTo
                     }
                     else
                     {
+                        // An empty read means the server closed the connection.
                         calcTrigger += 1;
-                        Thread.Sleep(5000);
+                        Connected = false;
                     }
                 }
                 catch (Exception ec)
@@ -253,8 +254,8 @@ namespace BriveTo
             }
 
             // The loop ends when the socket reports disconnected; while Config.Active it
-            // reconnects after 6 seconds, which starts a new reader thread.
-            tcpclnt.Close();
+            // reconnects after 6 seconds, which starts a new reader thread and logs in again.
+            Dispose();
 
             if (Config.Active)
             {

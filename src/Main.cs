@@ -61,7 +61,7 @@ namespace BriveTo
                             //download, parse and write whole log
                             // data format :
                             // coordinate|message|mode|callsign|freq|band|date|time_on|state|country
-                            Config.APRSObj.LastQSODetails = wc.DownloadString("https://eqsl-agent.example/?aprsmd5qsl=" + Config.MD5QSL);
+                            Config.APRSObj.LastQSODetails = wc.DownloadString(Properties.Settings.Default.Server + "?aprsmd5qsl=" + Config.MD5QSL);
                             // Work is done only when the server reply differs from the last saved
                             // one. LastMsg is saved near the end of this block, so a failure
                             // before that point retries the same reply on the next tick.
@@ -328,7 +328,7 @@ namespace BriveTo
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // The reply is split on ':' and needs at least 4 fields. Fewer fields throw,
                     // and the outer catch drops the whole login silently.
-                    string[] getQSOtec = wc.DownloadString("https://eqsl-agent.example/?md5loginaprs=" + md5).Split(':');
+                    string[] getQSOtec = wc.DownloadString(Properties.Settings.Default.Server + "?md5loginaprs=" + md5).Split(':');
                     Config.CallSign = getQSOtec[0];
                     Config.Position = getQSOtec[1];
                     Config.LatLon = getQSOtec[2];

@@ -12,5 +12,23 @@ namespace BriveTo.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://eqsl-agent.example/")]
+        public string Server {
+            get {
+                return ((string)(this["Server"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("rotate.aprs.net")]
+        public string APRSHost {
+            get {
+                return ((string)(this["APRSHost"]));
+            }
+        }
     }
 }
