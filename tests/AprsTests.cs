@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -46,7 +45,7 @@ namespace BriveTo.Tests
                 StartAprs(main, Account, AccountPasscode);
                 using (TcpClient first = server.AcceptTcpClient())
                 {
-                    Reply(first, "# server 13 Dec 2026 12:00:00 GMT TEST\r\n# logresp 9M2TST-DX verified, server TEST\r\n");
+                    Write(first, "# server 13 Dec 2026 12:00:00 GMT TEST\r\n# logresp 9M2TST-DX verified, server TEST\r\n");
                     Assert.True(WaitFor(() => Config.APRSObj.Login, 10));
                 }
                 Stopwatch dropped = Stopwatch.StartNew();
@@ -54,7 +53,7 @@ namespace BriveTo.Tests
                 Assert.InRange(dropped.Elapsed.TotalSeconds, 6, 9);
                 using (TcpClient second = server.AcceptTcpClient())
                 {
-                    Reply(second, "# server 13 Dec 2026 12:00:10 GMT TEST\r\n");
+                    Write(second, "# server 13 Dec 2026 12:00:10 GMT TEST\r\n");
                     Assert.True(WaitFor(() => PacketLines(main, "ATTEMPTING TO LOG IN") == 2, 10));
                 }
             }
@@ -65,12 +64,6 @@ namespace BriveTo.Tests
                 Config.APRSObj = shared;
                 Properties.Settings.Default["APRSHost"] = "127.0.0.1";
             }
-        }
-
-        static void Reply(TcpClient client, string lines)
-        {
-            byte[] data = Encoding.ASCII.GetBytes(lines);
-            client.GetStream().Write(data, 0, data.Length);
         }
 
         [Fact]

@@ -102,6 +102,12 @@ namespace BriveTo.Tests
             Click(main, "btnStart");
         }
 
+        public static void Write(TcpClient client, string text)
+        {
+            byte[] data = Encoding.ASCII.GetBytes(text);
+            client.GetStream().Write(data, 0, data.Length);
+        }
+
         /// <summary>Keeps the window's messages going until the condition holds or time runs out.</summary>
         public static bool WaitFor(Func<bool> condition, int seconds)
         {
@@ -171,8 +177,7 @@ namespace BriveTo.Tests
 
         public void Send(string line)
         {
-            byte[] data = Encoding.ASCII.GetBytes(line + "\r\n");
-            client.GetStream().Write(data, 0, data.Length);
+            Harness.Write(client, line + "\r\n");
         }
 
         /// <summary>Waits, keeping the window's messages going, until a received line holds the text.</summary>
