@@ -54,18 +54,18 @@ namespace BriveTo
                 catch { }
             }
 
-            // DNS resolves the rotating host each time, and only the first address returned is
-            // tried.
-            IPHostEntry IPHost = Dns.GetHostEntry(host);
-
-            if (IPHost.AddressList.Length > 0)
+            try
             {
-                ipAddr = IPHost.AddressList[0];
+                // DNS resolves the rotating host each time, and only the first address returned is
+                // tried.
+                IPHostEntry IPHost = Dns.GetHostEntry(host);
 
-                IPEndPoint ipEndPoint = new IPEndPoint(ipAddr, port);
-
-                try
+                if (IPHost.AddressList.Length > 0)
                 {
+                    ipAddr = IPHost.AddressList[0];
+
+                    IPEndPoint ipEndPoint = new IPEndPoint(ipAddr, port);
+
                     tcpclnt = new System.Net.Sockets.TcpClient();
 
                     tcpclnt.Connect(ipEndPoint);
@@ -88,8 +88,8 @@ namespace BriveTo
                     thread.Start();
 
                     // The filter asks for messages to this client's id and traffic within 50 km of
-                    // LatLon; this line has no newline of its own.
-                    byte[] outStream0 = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50");
+                    // LatLon.
+                    byte[] outStream0 = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
 
                     if (ParseListMsg)
                         Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
@@ -97,7 +97,14 @@ namespace BriveTo
                         Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
                     stm.Write(outStream0, 0, outStream0.Length);
                 }
-                catch (Exception ec) { }
+            }
+            catch (Exception ec)
+            {
+                Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - ERROR - " + ec.ToString()), true);
+                // With no connection made, a reader thread of its own waits 6 seconds and connects
+                // again.
+                if (!Connected)
+                    new Thread(new ThreadStart(inThread)).Start();
             }
         }
 
@@ -193,11 +200,10 @@ namespace BriveTo
                         }
 
                         // The login line is written straight to the stream here, without Send, so
-                        // it gets no trailing newline, the text cleanup and the sent-packet
-                        // logging.
+                        // it gets no text cleanup and no sent-packet logging.
                         if (str.Contains("Invalid login command"))
                         {
-                            byte[] o = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50");
+                            byte[] o = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
                             stm.Write(o, 0, o.Length);
                         }
 
@@ -281,9 +287,7 @@ namespace BriveTo
                     string str2 = msg.Replace(" ERROR:", "").Replace(" ME:", "");
 
                     str2 = str2.Replace(".exe", "");
-                    // In C# "\f" is a form-feed escape, so this matches a dot followed by a form
-                    // feed and "t8", not a backslash.
-                    str2 = str2.Replace(".\ft8", "FT8");
+                    str2 = str2.Replace(@".\ft8", "FT8");
 
                     str2 = str2.Replace("BANDMODE:6M - ", "");
                     str2 = str2.Replace("BANDMODE:10M - ", "");

@@ -304,10 +304,11 @@ namespace BriveTo
 
                 try
                 {
-                    // The list is kept under 1000 entries by removing from the end.
+                    // The list is kept under 1000 entries by removing the oldest one: from the end
+                    // when new entries go first, else from the start.
                     while (obj.Items.Count >= 1000)
                     {
-                        obj.Items.RemoveAt(obj.Items.Count - 1);
+                        obj.Items.RemoveAt(InsertFirst ? obj.Items.Count - 1 : 0);
                     }
                 }
                 catch { }
@@ -327,7 +328,7 @@ namespace BriveTo
                     ServicePointManager.Expect100Continue = true;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // The reply is split on ':' and needs at least 4 fields. Fewer fields throw,
-                    // and the outer catch drops the whole login silently.
+                    // and the outer catch shows the error and lets Login be pressed again.
                     string[] getQSOtec = wc.DownloadString(Properties.Settings.Default.Server + "?md5loginaprs=" + md5).Split(':');
                     Config.CallSign = getQSOtec[0];
                     Config.Position = getQSOtec[1];
@@ -369,7 +370,11 @@ namespace BriveTo
 
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                if (!LoggedIn) InvokeForm(btnLogin, true);
+                InvokeForm(lstQSL, ex.ToString(), false);
+            }
         }
         #endregion
 
@@ -438,7 +443,7 @@ namespace BriveTo
             Config.APRSData = true;
             Config.APRSObj.init(this);
 
-            mPassCode.Enabled = false;
+            InvokeForm(mPassCode, false, false);
         }
 
 

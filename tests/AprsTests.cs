@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using static BriveTo.Tests.Harness;
@@ -35,18 +36,27 @@ namespace BriveTo.Tests
         public void DroppedConnectionReconnectsAfterSixSecondsAndLogsInAgain()
         {
             APRS shared = Config.APRSObj;
-            Properties.Settings.Default["APRSHost"] = "127.0.0.2";
+            Properties.Settings.Default["APRSHost"] = "no-such-host.invalid";
             Config.APRSObj = new APRS();
             TcpListener server = new TcpListener(IPAddress.Parse("127.0.0.2"), 14580);
-            server.Start();
             Main main = Open();
             try
             {
                 StartAprs(main, Account, AccountPasscode);
+                Assert.Equal(1, PacketLines(main, "ERROR - "));
+
+                Properties.Settings.Default["APRSHost"] = "127.0.0.2";
+                Config.APRSObj = new APRS();
+                Click(main, "btnStart");
+                Assert.Equal(2, PacketLines(main, "ERROR - "));
+                server.Start();
+                Assert.True(WaitFor(server.Pending, 10));
+                string login = "user 9M2TST-DX pass 11183 vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/1.391/103.761/50\n";
                 using (TcpClient first = server.AcceptTcpClient())
                 {
                     Write(first, "# server 13 Dec 2026 12:00:00 GMT TEST\r\n# logresp 9M2TST-DX verified, server TEST\r\n");
                     Assert.True(WaitFor(() => Config.APRSObj.Login, 10));
+                    Assert.True(Heard(first, new StringBuilder(), "\n" + login + login));
                 }
                 Stopwatch dropped = Stopwatch.StartNew();
                 Assert.True(WaitFor(server.Pending, 10));
@@ -55,6 +65,8 @@ namespace BriveTo.Tests
                 {
                     Write(second, "# server 13 Dec 2026 12:00:10 GMT TEST\r\n");
                     Assert.True(WaitFor(() => PacketLines(main, "ATTEMPTING TO LOG IN") == 2, 10));
+                    Write(second, "# Invalid login command\r\n");
+                    Assert.True(Heard(second, new StringBuilder(), "\n" + login + login + login));
                 }
             }
             finally

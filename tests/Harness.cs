@@ -49,13 +49,16 @@ namespace BriveTo.Tests
             return main;
         }
 
-        /// <summary>Closes the window and waits until the polling and APRS reader threads end.</summary>
+        /// <summary>
+        /// Closes the window and waits until the polling and APRS reader threads end, a reconnect
+        /// that waits its 6 s included.
+        /// </summary>
         public static void Shut(Main main)
         {
             Stopwatch watch = Stopwatch.StartNew();
             main.Close();
             Assert.True(WaitFor(() => !Config.bg.IsAlive, 10));
-            Pump(Math.Max(0, 5500 - (int)watch.ElapsedMilliseconds));
+            Pump(Math.Max(0, 6500 - (int)watch.ElapsedMilliseconds));
         }
 
         public static T Find<T>(Main main, string name) where T : Control
@@ -106,6 +109,17 @@ namespace BriveTo.Tests
         {
             byte[] data = Encoding.ASCII.GetBytes(text);
             client.GetStream().Write(data, 0, data.Length);
+        }
+
+        /// <summary>Waits, keeping the window's messages going, until what the client read holds the text.</summary>
+        public static bool Heard(TcpClient client, StringBuilder heard, string part, int seconds = 10)
+        {
+            return WaitFor(() =>
+            {
+                while (client.Available > 0)
+                    heard.Append((char)client.GetStream().ReadByte());
+                return heard.ToString().Contains(part);
+            }, seconds);
         }
 
         /// <summary>Keeps the window's messages going until the condition holds or time runs out.</summary>
@@ -180,15 +194,9 @@ namespace BriveTo.Tests
             Harness.Write(client, line + "\r\n");
         }
 
-        /// <summary>Waits, keeping the window's messages going, until a received line holds the text.</summary>
         public bool Heard(string part, int seconds = 10)
         {
-            return Harness.WaitFor(() =>
-            {
-                while (client.Available > 0)
-                    heard.Append((char)client.GetStream().ReadByte());
-                return heard.ToString().Contains(part);
-            }, seconds);
+            return Harness.Heard(client, heard, part, seconds);
         }
 
         public void Dispose()

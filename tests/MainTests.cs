@@ -33,6 +33,7 @@ namespace BriveTo.Tests
             Assert.True(WaitFor(() => !Config.th.IsAlive, 10));
             Assert.Equal("", Find<TextBox>(main, "mCS").Text);
             Assert.False(Find<Button>(main, "btnStart").Enabled);
+            Assert.True(Find<Button>(main, "btnLogin").Enabled);
 
             Type(main, "mMD5", Account);
             main.Login();
@@ -106,6 +107,11 @@ namespace BriveTo.Tests
         public void ClickedPacketLineIsCopiedAndShown()
         {
             Main main = Open();
+            while (main.lstQSL.Items.Count < 999) main.InvokeForm(main.lstQSL, "line", true);
+            main.InvokeForm(main.lstQSL, "appended line", false);
+            Assert.Equal(999, main.lstQSL.Items.Count);
+            Assert.Equal("appended line", main.lstQSL.Items[998]);
+
             main.InvokeForm(main.lstQSL, "older line", true);
             main.InvokeForm(main.lstQSL, "newest line", true);
             string shown = MessageShownBy(() => main.lstQSL.SelectedIndex = 1);
