@@ -11,8 +11,6 @@ namespace BriveTo
 {
     public class APRS
     {
-        private bool ParseListMsg = true;
-
         private string host = Properties.Settings.Default.APRSHost;
         private IPAddress ipAddr = null;
         private int port = 14580;
@@ -91,10 +89,7 @@ namespace BriveTo
                     // LatLon.
                     byte[] outStream0 = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
 
-                    if (ParseListMsg)
-                        Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
-                    else
-                        Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
+                    Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
                     stm.Write(outStream0, 0, outStream0.Length);
                 }
             }
@@ -164,10 +159,7 @@ namespace BriveTo
                         {
                             if (!Login)
                             {
-                                if (ParseListMsg)
-                                    Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - ATTEMPTING TO LOG IN..", true);
-                                else
-                                    Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - ATTEMPTING TO LOG IN..", true);
+                                Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - ATTEMPTING TO LOG IN..", true);
 
                                 Send("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50", null);
                             }
@@ -177,10 +169,7 @@ namespace BriveTo
                         // below is skipped because of the early return.
                         if (str.Contains(" unverified"))
                         {
-                            if (ParseListMsg)
-                                Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - FAILED TO LOGIN.. CHANGE YOUR PASSCODE OR REQUEST NEW ONE, THEN TRY AGAIN..", true);
-                            else
-                                Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - FAILED TO LOGIN.. CHANGE YOUR PASSCODE OR REQUEST NEW ONE, THEN TRY AGAIN..", true);
+                            Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - FAILED TO LOGIN.. CHANGE YOUR PASSCODE OR REQUEST NEW ONE, THEN TRY AGAIN..", true);
 
                             Config.APRSData = false;
                             Dispose();
@@ -191,10 +180,7 @@ namespace BriveTo
                         // above, so it is only reached on a real verification.
                         if (str.Contains(" verified"))
                         {
-                            if (ParseListMsg)
-                                Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - SUCCESSFULLY LOGGED IN..", true);
-                            else
-                                Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - SUCCESSFULLY LOGGED IN..", true);
+                            Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - SUCCESSFULLY LOGGED IN..", true);
 
                             Login = true;
                         }
@@ -207,10 +193,7 @@ namespace BriveTo
                             stm.Write(o, 0, o.Length);
                         }
 
-                        if (ParseListMsg)
-                            Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - RCVD - " + calcTrigger + " - " + str), true);
-                        else
-                            Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - RCVD - " + calcTrigger + " - " + str), true);
+                        Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - RCVD - " + calcTrigger + " - " + str), true);
 
                         // A sender whose text before the first ">" contains one of these endings
                         // is treated as a listed user, e.g. "AB1CD-DX>..." or "AB1CD-7>..."; "-1>"
@@ -251,10 +234,7 @@ namespace BriveTo
                 }
                 catch (Exception ec)
                 {
-                    if (ParseListMsg)
-                        Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - ERROR - " + ec.ToString()), true);
-                    else
-                        Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - ERROR - " + ec.ToString()), true);
+                    Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - ERROR - " + ec.ToString()), true);
                     Thread.Sleep(5000);
                 }
             }
@@ -343,10 +323,7 @@ namespace BriveTo
             }
             else
             {
-                if (ParseListMsg)
-                    Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - APRS Disconnected"), true);
-                else
-                    Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - APRS Disconnected"), true);
+                Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - APRS Disconnected"), true);
 
                 return false;
             }
