@@ -1,4 +1,3 @@
-using BriveTo;
 using System;
 using System.Linq;
 using System.Net;
@@ -72,9 +71,6 @@ namespace BriveTo
 
                     Connected = tcpclnt.Connected;
 
-                    byte[] data = new byte[1024];
-                    string str = string.Empty;
-
                     // A bare newline is sent first, then a one-second pause before the reader
                     // starts and the login line goes out.
                     byte[] outStream = System.Text.Encoding.ASCII.GetBytes("\n");
@@ -137,7 +133,7 @@ namespace BriveTo
                     Connected = tcpclnt.Connected;
 
                     byte[] data = new byte[1024];
-                    int recv = stm.Read(data, 0, 1024);
+                    int recv = stm.Read(data, 0, data.Length);
 
                     string str = "";
 
@@ -281,11 +277,9 @@ namespace BriveTo
                     str2 = str2.Replace("BANDMODE:80M - ", "");
                     str2 = str2.Replace("BANDMODE:160M - ", "");
 
-                    string aa = str2;
-
                     // Use the GetBytes function to break the string into a byte range and pass 
                     // the byte array onto the network stream
-                    byte[] stra = asen.GetBytes(aa);
+                    byte[] stra = asen.GetBytes(str2);
 
                     stm.Write(stra, 0, stra.Length);
 
@@ -309,7 +303,7 @@ namespace BriveTo
 
                         // The passcode is masked before the line is written to debug.log or shown
                         // in the window.
-                        string logged = aa;
+                        string logged = str2;
                         if (!string.IsNullOrEmpty(Config.Passcode))
                             logged = logged.Replace(Config.Passcode, "*****");
 

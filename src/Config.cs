@@ -1,4 +1,3 @@
-using BriveTo;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Security.Cryptography;

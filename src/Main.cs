@@ -17,7 +17,7 @@ namespace BriveTo
             InitializeComponent();
 
             Config.sform = this;
-            //t1 add check Log, send to bg
+            // the log is checked on a background thread
             Config.bg = new Thread(() => inStart(false));
             Config.bg.Start();
 
@@ -80,7 +80,7 @@ namespace BriveTo
                                     // Duplicates are matched on QSO.ToString(), which is callsign
                                     // + band + date. Two contacts with the same station, band and
                                     // day count as one entry.
-                                    IEnumerable<QSO> ComparelstQSODetails = from p in Config.QSOdb where (p.ToString()).Equals(data.ToString()) select p;
+                                    IEnumerable<QSO> ComparelstQSODetails = from p in Config.QSOdb where p.ToString().Equals(data.ToString()) select p;
                                     if (ComparelstQSODetails.Count() == 0)
                                     {
                                         // The ID is taken before the add, so the list numbers from
@@ -200,7 +200,7 @@ namespace BriveTo
         //for APRS senddata thread purpose
         public static void inThreadAPRS(string _msg, string[]_more)
         {
-            bool s = Config.APRSObj.Send(_msg,_more);
+            Config.APRSObj.Send(_msg,_more);
         }
 
         public void DisposeAll()
@@ -338,7 +338,7 @@ namespace BriveTo
                     InvokeForm(mPosition, Config.Position);
                     // A position of 10 or more characters is taken to mean the account has a
                     // position.
-                    if ((Config.Position.Length >= 10)) // check if pos got something in it
+                    if (Config.Position.Length >= 10) // check if pos got something in it
                     {
                         Config.UserHasQRZ = true;
 

@@ -40,7 +40,7 @@ namespace BriveTo
         /// </summary>
         public override string ToString()
         {
-            return ccall.ToString()+ cband + cqso_date;
+            return ccall + cband + cqso_date;
         }
     }
 
