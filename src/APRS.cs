@@ -83,7 +83,7 @@ namespace BriveTo
 
                     // The filter asks for messages to this client's id and traffic within 50 km of
                     // LatLon.
-                    byte[] outStream0 = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
+                    byte[] outStream0 = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
 
                     Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
                     stm.Write(outStream0, 0, outStream0.Length);
@@ -157,7 +157,7 @@ namespace BriveTo
                             {
                                 Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - ATTEMPTING TO LOG IN..", true);
 
-                                Send("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50", null);
+                                Send("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50", null);
                             }
                         }
 
@@ -185,7 +185,7 @@ namespace BriveTo
                         // it gets no text cleanup and no sent-packet logging.
                         if (str.Contains("Invalid login command"))
                         {
-                            byte[] o = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.PrefixCS + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
+                            byte[] o = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
                             stm.Write(o, 0, o.Length);
                         }
 
@@ -194,7 +194,7 @@ namespace BriveTo
                         // A sender whose text before the first ">" contains one of these endings
                         // is treated as a listed user, e.g. "AB1CD-DX>..." or "AB1CD-7>..."; "-1>"
                         // also matches "-11>" and up.
-                        string[] filter = new String[] { Config.PrefixCS + ">", "-1>", "-2>", "-3>", "-4>", "-5>", "-6>", "-7>", "-8>", "-9>", "-10>", "-11>", "-12>", "-13>", "-14>", "-15>", "-16>", "-17>", "-18>", "-19>", "-N>" };
+                        string[] filter = new String[] { Config.SSID + ">", "-1>", "-2>", "-3>", "-4>", "-5>", "-6>", "-7>", "-8>", "-9>", "-10>", "-11>", "-12>", "-13>", "-14>", "-15>", "-16>", "-17>", "-18>", "-19>", "-N>" };
                         // Names holding any of these characters are skipped, so lines whose first
                         // ">" comes after message or comment text do not add junk entries.
                         string[] filter2 = new String[] { ":", "#", "_" };

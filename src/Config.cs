@@ -14,8 +14,8 @@ namespace BriveTo
 
         public static bool Active = true;
 
-        public static Thread th = null;
-        public static Thread bg = null;
+        public static Thread LoginThread = null;
+        public static Thread PollThread = null;
 
         public static string MD5QSL = "";
 
@@ -30,7 +30,7 @@ namespace BriveTo
         /// Appended to CallSign for the login name, and also used as the sender ending that marks a
         /// station as a listed user.
         /// </summary>
-        public static string PrefixCS = "-DX";
+        public static string SSID = "-DX";
 
         public static int RandID = 0;
 

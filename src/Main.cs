@@ -10,7 +10,7 @@ namespace BriveTo
 {
     public partial class Main : Form
     {
-        public IniFile c = new IniFile();
+        public IniFile ini = new IniFile();
 
         public Main()
         {
@@ -18,8 +18,8 @@ namespace BriveTo
 
             Config.sform = this;
             // the log is checked on a background thread
-            Config.bg = new Thread(() => inStart(false));
-            Config.bg.Start();
+            Config.PollThread = new Thread(() => inStart(false));
+            Config.PollThread.Start();
 
         }
 
@@ -34,12 +34,12 @@ namespace BriveTo
         {
             btnLogin.Enabled = false;
             Config.MD5QSL = mMD5.Text.Trim();
-            if (!Config.MD5QSL.Equals(c.Read("qecode")))
+            if (!Config.MD5QSL.Equals(ini.Read("qecode")))
             {
-                c.Write("qecode", Config.MD5QSL);
+                ini.Write("qecode", Config.MD5QSL);
             }
-            Config.th = new Thread(() => inThread(Config.MD5QSL));
-            Config.th.Start();
+            Config.LoginThread = new Thread(() => inThread(Config.MD5QSL));
+            Config.LoginThread.Start();
         }
 
         public void inStart(bool chk)
@@ -73,8 +73,8 @@ namespace BriveTo
                                     // This re-runs the login fetch with LoggedIn set to true. The
                                     // callsign and position get refreshed, but the Start button is
                                     // not re-enabled and auto-login does not run again.
-                                    Config.th = new Thread(() => inThread(Config.MD5QSL, true));
-                                    Config.th.Start();
+                                    Config.LoginThread = new Thread(() => inThread(Config.MD5QSL, true));
+                                    Config.LoginThread.Start();
                                     
                                     QSO data = new QSO(Config.APRSObj.LastQSODetails);
                                     // Duplicates are matched on QSO.ToString(), which is callsign
@@ -137,13 +137,13 @@ namespace BriveTo
                                             {
                                                 if (firstPingAPRS)
                                                 {
-                                                    th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.PrefixCS + ">APRS,WIDE1-1:=" + data.APRSCQCoor + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
+                                                    th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + data.APRSCQCoor + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
                                                     firstPingAPRS = !firstPingAPRS;
                                                 }
                                                 else
                                                 {
 
-                                                    th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.PrefixCS + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
+                                                    th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
                                                     if (doOnce)
                                                         doOnce = false;
                                                 }
@@ -156,7 +156,7 @@ namespace BriveTo
                                     {
                                         if (doOnce)
                                         {
-                                            th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.PrefixCS + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
+                                            th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
                                             doOnce = false;
                                         }
                                                 
@@ -348,11 +348,11 @@ namespace BriveTo
                             InvokeForm(btnStart, true);
 
                             //try auto-login jika passcode dan autologin ada
-                            if (c.Read("autologin").Equals("True"))
+                            if (ini.Read("autologin").Equals("True"))
                             {
                                 // Setting the text raises TextChanged, which stores the passcode
                                 // again.
-                                InvokeForm(mPassCode, c.Read("passcode"));
+                                InvokeForm(mPassCode, ini.Read("passcode"));
                                 LoginAPRS();
                             }
                         }
@@ -453,8 +453,8 @@ namespace BriveTo
         {
             // Next has an exclusive upper bound, so this gives 1 to 999.
             Config.RandID = new Random().Next(1, 1000);
-            mMD5.Text = c.Read("qecode");
-            if (c.Read("autologin").Equals("True"))
+            mMD5.Text = ini.Read("qecode");
+            if (ini.Read("autologin").Equals("True"))
             {
                 cAutoLogin.Checked = true;
                 // Auto-login runs on a worker thread, so the form finishes loading without waiting
@@ -468,7 +468,7 @@ namespace BriveTo
 
         private void cAutoLogin_CheckedChanged(object sender, EventArgs e)
         {
-            c.Write("autologin", cAutoLogin.Checked.ToString());
+            ini.Write("autologin", cAutoLogin.Checked.ToString());
         }
 
         private void lstQSL_SelectedIndexChanged(object sender, EventArgs e)
@@ -496,8 +496,8 @@ namespace BriveTo
             // Empty text is never stored, so clearing the box keeps the saved passcode.
             if (mPassCode.Text.Length > 0) {
                 Config.Passcode = mPassCode.Text.Trim();
-                if (!Config.Passcode.Equals(c.Read("passcode"))) {
-                    c.Write("passcode", Config.Passcode);
+                if (!Config.Passcode.Equals(ini.Read("passcode"))) {
+                    ini.Write("passcode", Config.Passcode);
                 }
             }
             

@@ -57,7 +57,7 @@ namespace BriveTo.Tests
         {
             Stopwatch watch = Stopwatch.StartNew();
             main.Close();
-            Assert.True(WaitFor(() => !Config.bg.IsAlive, 10));
+            Assert.True(WaitFor(() => !Config.PollThread.IsAlive, 10));
             Pump(Math.Max(0, 6500 - (int)watch.ElapsedMilliseconds));
         }
 

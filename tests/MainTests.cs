@@ -30,7 +30,7 @@ namespace BriveTo.Tests
             Main main = Open();
             Type(main, "mMD5", "unknown-code");
             main.Login();
-            Assert.True(WaitFor(() => !Config.th.IsAlive, 10));
+            Assert.True(WaitFor(() => !Config.LoginThread.IsAlive, 10));
             Assert.Equal("", Find<TextBox>(main, "mCS").Text);
             Assert.False(Find<Button>(main, "btnStart").Enabled);
             Assert.True(Find<Button>(main, "btnLogin").Enabled);
@@ -44,7 +44,7 @@ namespace BriveTo.Tests
             Assert.Equal("1.391/103.761", Config.LatLon);
             TextBox passcode = Find<TextBox>(main, "mPassCode");
             Assert.True(passcode.Enabled && !passcode.ReadOnly);
-            Assert.Equal(Account, main.c.Read("qecode"));
+            Assert.Equal(Account, main.ini.Read("qecode"));
             Shut(main);
         }
 
@@ -53,9 +53,9 @@ namespace BriveTo.Tests
         {
             Main main = Open();
             Type(main, "mPassCode", " 11183 ");
-            Assert.Equal("11183", main.c.Read("passcode"));
+            Assert.Equal("11183", main.ini.Read("passcode"));
             Type(main, "mPassCode", "");
-            Assert.Equal("11183", main.c.Read("passcode"));
+            Assert.Equal("11183", main.ini.Read("passcode"));
             Shut(main);
         }
 
@@ -136,7 +136,7 @@ namespace BriveTo.Tests
             main.Close();
             Assert.False(Config.Active);
             Assert.False(Config.APRSObj.Connected);
-            Assert.True(WaitFor(() => !Config.bg.IsAlive, 10));
+            Assert.True(WaitFor(() => !Config.PollThread.IsAlive, 10));
             Assert.Throws<ObjectDisposedException>(() => Config.APRSObj.tcpclnt.GetStream());
             Shut(main);
         }
