@@ -83,10 +83,10 @@ namespace BriveTo
 
                     // The filter asks for messages to this client's id and traffic within 50 km of
                     // LatLon.
-                    byte[] outStream0 = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
+                    byte[] login = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
 
                     Config.sform.InvokeForm(sform.lstQSL, DateTime.Now + " - LOGGING IN..", true);
-                    stm.Write(outStream0, 0, outStream0.Length);
+                    stm.Write(login, 0, login.Length);
                 }
             }
             catch (Exception ec)
@@ -185,8 +185,8 @@ namespace BriveTo
                         // it gets no text cleanup and no sent-packet logging.
                         if (str.Contains("Invalid login command"))
                         {
-                            byte[] o = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
-                            stm.Write(o, 0, o.Length);
+                            byte[] login = new System.Text.ASCIIEncoding().GetBytes("user " + Config.CallSign + Config.SSID + " pass " + Config.Passcode + " vers FT8AgentTool 1.0a filter m/" + Config.RandID + " r/" + Config.LatLon + "/50\n");
+                            stm.Write(login, 0, login.Length);
                         }
 
                         Config.sform.InvokeForm(sform.lstQSL, (DateTime.Now + " - RCVD - " + calcTrigger + " - " + str), true);
@@ -197,25 +197,25 @@ namespace BriveTo
                         string[] filter = new String[] { Config.SSID + ">", "-1>", "-2>", "-3>", "-4>", "-5>", "-6>", "-7>", "-8>", "-9>", "-10>", "-11>", "-12>", "-13>", "-14>", "-15>", "-16>", "-17>", "-18>", "-19>", "-N>" };
                         // Names holding any of these characters are skipped, so lines whose first
                         // ">" comes after message or comment text do not add junk entries.
-                        string[] filter2 = new String[] { ":", "#", "_" };
+                        string[] skipChars = new String[] { ":", "#", "_" };
                         if (filter.Any(str.Contains))
                         {
                             if (str.Contains(">"))
                             {
                                 // Only the part before the first ">" is kept as the call sign; the
                                 // path and payload are dropped.
-                                string[] quc = str.Split('>');
+                                string[] parts = str.Split('>');
 
-                                string tqcCS = quc[0];
+                                string callSign = parts[0];
 
                                 // The list check keeps a call sign from being added twice, both to
                                 // the shared list and to the users box.
-                                if (!Config.APRSUsers.Contains(tqcCS))
+                                if (!Config.APRSUsers.Contains(callSign))
                                 {
-                                    if (!filter2.Any(tqcCS.Contains))
+                                    if (!skipChars.Any(callSign.Contains))
                                     {
-                                        Config.APRSUsers.Add(tqcCS);
-                                        Config.sform.InvokeForm(sform.lstUsers, tqcCS, true);
+                                        Config.APRSUsers.Add(callSign);
+                                        Config.sform.InvokeForm(sform.lstUsers, callSign, true);
                                     }
                                 }
                             }

@@ -80,8 +80,8 @@ namespace BriveTo
                                     // Duplicates are matched on QSO.ToString(), which is callsign
                                     // + band + date. Two contacts with the same station, band and
                                     // day count as one entry.
-                                    IEnumerable<QSO> ComparelstQSODetails = from p in Config.QSOdb where p.ToString().Equals(data.ToString()) select p;
-                                    if (ComparelstQSODetails.Count() == 0)
+                                    IEnumerable<QSO> duplicates = from p in Config.QSOdb where p.ToString().Equals(data.ToString()) select p;
+                                    if (duplicates.Count() == 0)
                                     {
                                         // The ID is taken before the add, so the list numbers from
                                         // 1.
@@ -118,7 +118,7 @@ namespace BriveTo
                                     // below, so the sender sees the values as they were at this
                                     // point.
                                     string[] moreMsg = new string[] { firstPingAPRS.ToString(), doOnce.ToString(), hascq.ToString(), tCounter.ToString() };
-                                    Thread th2 = null;
+                                    Thread sendThread = null;
 
                                     //Start Sending APRS CB
                                     if (Config.CallSign.Equals("NOQRZ"))
@@ -137,13 +137,13 @@ namespace BriveTo
                                             {
                                                 if (firstPingAPRS)
                                                 {
-                                                    th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + data.APRSCQCoor + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
+                                                    sendThread = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + data.APRSCQCoor + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
                                                     firstPingAPRS = !firstPingAPRS;
                                                 }
                                                 else
                                                 {
 
-                                                    th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
+                                                    sendThread = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
                                                     if (doOnce)
                                                         doOnce = false;
                                                 }
@@ -156,7 +156,7 @@ namespace BriveTo
                                     {
                                         if (doOnce)
                                         {
-                                            th2 = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
+                                            sendThread = new Thread(() => inThreadAPRS(Config.CallSign + Config.SSID + ">APRS,WIDE1-1:=" + Config.Position + "%/A=000157 https://eqsl-agent.example/ BrisaLio.NET integrated FT8AgentTool 1.0a - " + data.APRSmsg, moreMsg));
                                             doOnce = false;
                                         }
                                                 
@@ -173,9 +173,9 @@ namespace BriveTo
                                     Config.LastMsg = Config.APRSObj.LastQSODetails; //save server last msg
                                     
                                     //start push send APRS CB thread
-                                    if (th2 != null)
+                                    if (sendThread != null)
                                     {
-                                        th2.Start();
+                                        sendThread.Start();
                                     }
 
                                 }
@@ -262,16 +262,16 @@ namespace BriveTo
                 obj.Enabled = enable;
         }
 
-        public void InvokeForm(TextBox obj, bool enable, bool read)
+        public void InvokeForm(TextBox obj, bool enable, bool readOnly)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new Action<TextBox, bool, bool>(InvokeForm), new object[] { obj, enable, read });
+                this.Invoke(new Action<TextBox, bool, bool>(InvokeForm), new object[] { obj, enable, readOnly });
             }
             else
             {
                 obj.Enabled = enable;
-                obj.ReadOnly = read;
+                obj.ReadOnly = readOnly;
             }
         }
 
@@ -329,11 +329,11 @@ namespace BriveTo
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     // The reply is split on ':' and needs at least 4 fields. Fewer fields throw,
                     // and the outer catch shows the error and lets Login be pressed again.
-                    string[] getQSOtec = wc.DownloadString(Properties.Settings.Default.Server + "?md5loginaprs=" + md5).Split(':');
-                    Config.CallSign = getQSOtec[0];
-                    Config.Position = getQSOtec[1];
-                    Config.LatLon = getQSOtec[2];
-                    Config.FullLatLon = getQSOtec[3];
+                    string[] account = wc.DownloadString(Properties.Settings.Default.Server + "?md5loginaprs=" + md5).Split(':');
+                    Config.CallSign = account[0];
+                    Config.Position = account[1];
+                    Config.LatLon = account[2];
+                    Config.FullLatLon = account[3];
                     InvokeForm(mCS, Config.CallSign);
                     InvokeForm(mPosition, Config.Position);
                     // A position of 10 or more characters is taken to mean the account has a

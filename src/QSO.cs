@@ -19,9 +19,9 @@ namespace BriveTo
         /// example, "c|m|FT8|X|7.074|40m|d|t|s|n" fills every field, and any extra fields are
         /// ignored.
         /// </summary>
-        public QSO(string Packets)
+        public QSO(string reply)
         {
-            string[] qspl = Packets.Split('|');
+            string[] qspl = reply.Split('|');
             APRSCQCoor = qspl[0];
             APRSmsg = qspl[1];
             cmode = qspl[2];
